@@ -5,6 +5,7 @@ namespace M4G.Shared {
         public const string PROJECT_SETTING_FILE_NAME = "settings.xml";
 
         public const string REGISTRYAPPINSTALLKEY = @"SOFTWARE\MAPI4GMail";
+        public const string REGISTRYAPPLANGUAGE = "AppLanguage";
 
         public const int DEFAULTCULTURE = 1033;
         public const string LoginServerUrl = "https://license.vendor.example/api/v1/login/";

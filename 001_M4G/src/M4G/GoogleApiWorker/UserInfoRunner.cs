@@ -1,4 +1,5 @@
 using PelvaTro.Shared.DataService;
+using System.Configuration;
 using System.Net.Http;
 
 namespace M4G.GoogleApiWorker
@@ -21,7 +22,7 @@ namespace M4G.GoogleApiWorker
             // The body argument is ignored; the builder's result is cast back to
             // CustomHttpRequest.
             return (CustomHttpRequest)CustomHttpRequest.Builder().WithMethod(HttpMethod.Get)
-                .WithUrl($"https://www.googleapis.com/oauth2/v1/userinfo?alt=json&access_token={domain}");
+                .WithUrl($"{ConfigurationManager.AppSettings["GoogleApiUrl"] ?? "https://www.googleapis.com/"}oauth2/v1/userinfo?alt=json&access_token={domain}");
         }
     }
 }
