@@ -25,6 +25,12 @@ namespace M4G.Config {
             // Registered before any type from the helper or translation libraries is touched, so
             // those loads can fall back to the subfolders.
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+            Run();
+        }
+
+        // Kept apart from Main: the JIT loads the libraries that a method names when it compiles it,
+        // so they must first be named here, after the resolver is registered.
+        private static void Run() {
             CultureInfo cultureInfo = Util.GetCurrentCultureInfo();
             CultureInfo.DefaultThreadCurrentCulture = cultureInfo;
             CultureInfo.DefaultThreadCurrentUICulture = cultureInfo;

@@ -15,10 +15,9 @@ namespace M4G.StubServer
         public static void Main(string[] args)
         {
             string prefix = args.Length > 0 ? args[0] : "http://127.0.0.1:8765/";
-            HttpListener listener = Start(prefix);
-            Console.WriteLine("Listening on " + prefix + "; press Enter to stop.");
-            Console.ReadLine();
-            listener.Stop();
+            Start(prefix);
+            Console.WriteLine("Listening on " + prefix + " until stopped.");
+            Thread.Sleep(Timeout.Infinite);
         }
 
         public static HttpListener Start(string prefix)
