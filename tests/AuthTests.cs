@@ -47,8 +47,10 @@ namespace M4G.Tests
             Assert.Throws<AggregateException>(() => MapiForGmailServerHelper.CheckLicenseValidityAsync("someone@example.com"));
         }
 
-        [Fact]
-        public void HandleInvalidLicenseShowsTheInvalidLicenceWindow()
+        [Theory]
+        [InlineData(0)]
+        [InlineData(4242)] // another program's window as the owner
+        public void HandleInvalidLicenseShowsTheInvalidLicenceWindow(long hwnd)
         {
             string[] texts = null;
             Timer timer = new Timer { Interval = 100 };
@@ -63,7 +65,7 @@ namespace M4G.Tests
                 }
             };
             timer.Start();
-            Utils.HandleInvalidLicense(true, 0);
+            Utils.HandleInvalidLicense(true, hwnd);
             timer.Dispose();
             Assert.Equal(new[]
             {

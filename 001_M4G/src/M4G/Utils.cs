@@ -16,18 +16,21 @@ namespace M4G
             }
             using (InvalidLicenceForm form = new InvalidLicenceForm())
             {
-                if (hwnd == 0)
-                {
-                    form.ShowDialog();
-                }
-                else
-                {
-                    NativeWindow owner = new NativeWindow();
-                    owner.AssignHandle(new IntPtr(hwnd));
-                    form.ShowDialog(owner);
-                    owner.ReleaseHandle();
-                }
+                form.ShowDialog(hwnd == 0 ? null : new WindowHandle(hwnd));
             }
+        }
+
+        /// <summary>
+        /// Another program's window, known by its handle alone.
+        /// </summary>
+        private class WindowHandle : IWin32Window
+        {
+            public WindowHandle(long hwnd)
+            {
+                Handle = new IntPtr(hwnd);
+            }
+
+            public IntPtr Handle { get; }
         }
     }
 }
