@@ -53,20 +53,21 @@ namespace M4G.Tests
         public void HandleInvalidLicenseShowsTheInvalidLicenceWindow(long hwnd)
         {
             string[] texts = null;
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            using (Timer timer = new Timer { Interval = 100 })
             {
-                Form form = Application.OpenForms.OfType<InvalidLicenceForm>().SingleOrDefault();
-                if (form != null)
+                timer.Tick += (sender, e) =>
                 {
-                    timer.Stop();
-                    texts = new[] { form.Text }.Concat(form.Controls.Cast<Control>().Select(c => c.Text)).ToArray();
-                    form.Close();
-                }
-            };
-            timer.Start();
-            Utils.HandleInvalidLicense(true, hwnd);
-            timer.Dispose();
+                    Form form = Application.OpenForms.OfType<InvalidLicenceForm>().SingleOrDefault();
+                    if (form != null)
+                    {
+                        timer.Stop();
+                        texts = new[] { form.Text }.Concat(form.Controls.Cast<Control>().Select(c => c.Text)).ToArray();
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                Utils.HandleInvalidLicense(true, hwnd);
+            }
             Assert.Equal(new[]
             {
                 Resources.M4G_InvalidLicenceForm_Text,
