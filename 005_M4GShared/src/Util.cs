@@ -9,13 +9,13 @@ namespace M4G.Shared
 {
     public static class Util
     {
-        public static void AddWriteRightsToEveryone(string folder)
+        public static void AddWriteRightsToCurrentUser(string folder)
         {
             try
             {
                 DirectoryInfo directory = new DirectoryInfo(folder);
                 DirectorySecurity security = directory.GetAccessControl();
-                security.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null),
+                security.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().User,
                     FileSystemRights.Write, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
                     PropagationFlags.None, AccessControlType.Allow));
                 directory.SetAccessControl(security);

@@ -24,8 +24,8 @@ namespace M4G.Shared
                 HttpRequestCachePolicy cache = new HttpRequestCachePolicy(HttpRequestCacheLevel.NoCacheNoStore);
                 request.CachePolicy = cache;
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Stream dataFromServer = response.GetResponseStream();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using Stream dataFromServer = response.GetResponseStream();
 
                 byte[] buffer = new byte[1024];
                 int total = (int)response.ContentLength;
@@ -42,7 +42,10 @@ namespace M4G.Shared
                     int read = dataFromServer.Read(buffer, 0, buffer.Length);
                     if (read == 0)
                     {
-                        e.Downloaded = total;
+                        if (total >= 0)
+                        {
+                            e.Downloaded = total;
+                        }
                         e.Total = total;
                         BytesDownloaded?.Invoke(e);
                         break;
@@ -60,9 +63,9 @@ namespace M4G.Shared
 
                 String path = System.IO.Path.Combine(targetFolder, file);
 
-                Util.AddWriteRightsToEveryone(targetFolder);
+                Util.AddWriteRightsToCurrentUser(targetFolder);
 
-                FileStream fileStream = new FileStream(path, FileMode.Create);
+                using FileStream fileStream = new FileStream(path, FileMode.Create);
                 fileStream.Write(byteArray, 0, byteArray.Length);
                 fileStream.Close();
 
