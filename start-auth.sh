@@ -5,7 +5,7 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build M4G.slnx -v q -nologo
-cp stubs/M4G.Browser/bin/Debug/net48/M4G.Browser.exe 002_M4GAuth/bin/Debug/net48/
+cp stubs/M4G.Browser/bin/Debug/net48/M4G.Browser.exe M4G.Auth/bin/Debug/net48/
 mono stubs/M4G.StubServer/bin/Debug/net48/M4G.StubServer.exe &
 server=$!
 trap 'kill $server' EXIT
@@ -13,4 +13,4 @@ sleep 1
 echo "Type the account's e-mail address, as into the sign-in page:"
 run=""
 [ -n "$DISPLAY" ] || run="xvfb-run -a"
-MONO_IOMAP=all $run mono 002_M4GAuth/bin/Debug/net48/M4G.Auth.exe en-US 0
+MONO_IOMAP=all $run mono M4G.Auth/bin/Debug/net48/M4G.Auth.exe en-US 0
