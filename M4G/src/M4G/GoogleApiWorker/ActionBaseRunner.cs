@@ -3,9 +3,9 @@ using PelvaTro.Shared.DataService;
 
 namespace M4G.GoogleApiWorker
 {
-    public abstract class ActionBaseRunner<ContextRunner>
+    public abstract class ActionBaseRunner<TContext>
     {
-        public ActionBaseRunner(ContextRunner ctx)
+        public ActionBaseRunner(TContext ctx)
         {
         }
         public abstract CustomHttpRequest FormRequest(dynamic body);

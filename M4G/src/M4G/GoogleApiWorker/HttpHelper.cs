@@ -15,8 +15,7 @@ namespace M4G.GoogleApiWorker
                 var response = client.GetAsync(request.Url);
                 // Blocks until the response arrives and returns the body text whatever the status
                 // code is.
-                var result = response.Result.Content.ReadAsStringAsync().Result;
-                return result;
+                return response.Result.Content.ReadAsStringAsync().Result;
             }
         }
 

@@ -6,11 +6,10 @@ namespace M4G.GoogleApiWorker
 {
     public class UserInfoRunner:ActionBaseRunner<string>
     {
-        private string domain;
-        public UserInfoRunner(string ctx):base(ctx)
+        private string accessToken;
+        public UserInfoRunner(string accessToken):base(accessToken)
         {
-            // The constructor argument is used as the access token in the userinfo query string.
-            domain = ctx;
+            this.accessToken = accessToken;
         }
         public override dynamic FormData()
         {
@@ -19,10 +18,9 @@ namespace M4G.GoogleApiWorker
 
         public override CustomHttpRequest FormRequest(dynamic body)
         {
-            // The body argument is ignored; the builder's result is cast back to
-            // CustomHttpRequest.
-            return (CustomHttpRequest)CustomHttpRequest.Builder().WithMethod(HttpMethod.Get)
-                .WithUrl($"{ConfigurationManager.AppSettings["GoogleApiUrl"] ?? "https://www.googleapis.com/"}oauth2/v1/userinfo?alt=json&access_token={domain}");
+            // The body argument is ignored.
+            return CustomHttpRequest.Builder().WithMethod(HttpMethod.Get)
+                .WithUrl($"{ConfigurationManager.AppSettings["GoogleApiUrl"] ?? "https://www.googleapis.com/"}oauth2/v1/userinfo?alt=json&access_token={accessToken}");
         }
     }
 }
