@@ -25,10 +25,10 @@ namespace M4G
             Label lblMessageHeader = AddLabel(new Label(), Resources.M4G_InvalidLicenceForm_lblMessageHeader_Text, 12, 12);
             lblMessageHeader.Font = new Font(Font, FontStyle.Bold);
             AddLabel(new Label(), Resources.M4G_InvalidLicenceForm_lblMessage1_Text, 12, 42);
-            LinkLabel linkFreeTrial = (LinkLabel)AddLabel(new LinkLabel(), Resources.M4G_InvalidLicenceForm_linkFreeTrial_Text, 12, 68);
+            LinkLabel linkFreeTrial = AddLabel(new LinkLabel(), Resources.M4G_InvalidLicenceForm_linkFreeTrial_Text, 12, 68);
             linkFreeTrial.LinkClicked += OpenRegisterPage;
             Label lblMessage2 = AddLabel(new Label(), Resources.M4G_InvalidLicenceForm_lblMessage2_Text, 12, 94);
-            LinkLabel linkLabelHere = (LinkLabel)AddLabel(new LinkLabel(), Resources.M4G_InvalidLicenceForm_linkLabelHere_Text, 12 + lblMessage2.PreferredWidth, 94);
+            LinkLabel linkLabelHere = AddLabel(new LinkLabel(), Resources.M4G_InvalidLicenceForm_linkLabelHere_Text, 12 + lblMessage2.PreferredWidth, 94);
             linkLabelHere.LinkClicked += OpenRegisterPage;
 
             Button btnRegister = new Button();
@@ -38,7 +38,7 @@ namespace M4G
             Controls.Add(btnRegister);
         }
 
-        private Label AddLabel(Label label, string text, int x, int y)
+        private T AddLabel<T>(T label, string text, int x, int y) where T : Label
         {
             label.Text = text;
             label.Location = new Point(x, y);
